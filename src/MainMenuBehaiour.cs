@@ -38,6 +38,7 @@ public class MainMenuBehaiour : MenuBehaviour
         base.Initialize();
 
         startBtn.onClick.AddListener(StartBtnPressed);
+        heartsMenuBtn.onClick.AddListener(HeartsMenuBtnPressed);
         leaderboardBtn.onClick.AddListener(LeaderboardBtnPressed);
 
         // Clearing first means that when the purchase completes, only the two handlers added next

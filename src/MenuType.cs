@@ -1,0 +1,10 @@
+/// <summary>
+/// The order of CanvasBehaviour.menusList.
+/// </summary>
+public enum MenuType
+{
+    Main,
+    InGame,
+    Final,
+    Pause
+}

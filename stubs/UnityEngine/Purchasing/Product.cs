@@ -1,0 +1,13 @@
+// Stand-in for Unity IAP's Product: a bought product; only a test's own call makes one here.
+namespace UnityEngine.Purchasing
+{
+    public class Product
+    {
+        public readonly string id;
+
+        public Product(string id)
+        {
+            this.id = id;
+        }
+    }
+}
