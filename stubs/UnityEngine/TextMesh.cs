@@ -12,7 +12,7 @@ namespace UnityEngine
 
         internal override string Describe()
         {
-            return "text=\"" + text + "\"";
+            return "text=\"" + text + "\" font=" + (font == null ? "none" : font.name);
         }
     }
 }
