@@ -108,7 +108,7 @@ public static class MainScene
         var archer = Make("archer", enemyShip.transform, 0, 0.3f);
         Draw(archer, "archer", 0.3f, 0.3f);
         Add<ShootingBehaviour>(enemyShip, ("targetTransform", boat),
-                               ("arrowSpawnTransform", Make("arrowSpawn", enemyShip.transform, 0, -1.1f).transform),
+                               ("arrowSpawnTransform", Make("arrowSpawn", enemyShip.transform, 0, -0.2f).transform),
                                ("archerTransform", archer.transform), ("mainAnimator", archer.AddComponent<Animator>()));
         Tip(enemyShip, TutorialTips.EnemyShip);
     }
