@@ -48,7 +48,7 @@ public class BuildTests
         DataController.heartsAmount = 4;
         int purchases = 0;
         var subscription = EventAggregator.HeartsPurchased.Subscribe(() => purchases++);
-        DataController.HeartsPackSuccessfulPurchase(new UnityEngine.Purchasing.Product("hearts_pack"));
+        DataController.HeartsPackSuccessfulPurchase(new UnityEngine.Purchasing.Product());
         subscription.Unsubscribe();
 
         // A new start reads what the file kept.

@@ -27,7 +27,7 @@ public class MenusTests
 
     static void Complete(string button)
     {
-        GameRun.Get<IAPButton>(button).onPurchaseComplete.Invoke(new Product("test purchase"));
+        GameRun.Get<IAPButton>(button).onPurchaseComplete.Invoke(new Product());
     }
 
     [Fact]

@@ -1,9 +1,8 @@
-// Stand-in for Unity's Camera: an orthographic camera looking along z at the screen's aspect.
+// Stand-in for Unity's Camera: always orthographic, looking along z at the screen's aspect.
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
 
         float halfWidth

@@ -1,4 +1,5 @@
-// Stand-in for Unity's Input: the touches, mouse button 0 and keys that the host sets for one frame.
+// Stand-in for Unity's Input: the touches and mouse button 0 that the host sets for one frame.
+// A phone has no keyboard, so no key is ever down.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -6,7 +7,6 @@ namespace UnityEngine
     public static class Input
     {
         static readonly List<Touch> touchList = new List<Touch>();
-        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static bool isMouseDown, isMouseUp;
 
         public static Vector3 mousePosition { get; private set; }
@@ -33,12 +33,12 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key)
         {
-            return keysDown.Contains(key);
+            return false;
         }
 
         public static bool GetKeyDown(KeyCode key)
         {
-            return keysDown.Contains(key);
+            return false;
         }
 
         internal static void AddTouch(Vector2 position)
@@ -53,15 +53,9 @@ namespace UnityEngine
             isMouseUp = isUp;
         }
 
-        internal static void PressKey(KeyCode key)
-        {
-            keysDown.Add(key);
-        }
-
         internal static void EndFrame()
         {
             touchList.Clear();
-            keysDown.Clear();
             isMouseDown = false;
             isMouseUp = false;
         }

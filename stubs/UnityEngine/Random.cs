@@ -13,11 +13,6 @@ namespace UnityEngine
             return max <= min ? min : generator.Next(min, max);
         }
 
-        public static float Range(float min, float max)
-        {
-            return min + (float)generator.NextDouble() * (max - min);
-        }
-
         public static Vector2 insideUnitCircle
         {
             get

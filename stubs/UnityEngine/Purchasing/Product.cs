@@ -3,11 +3,5 @@ namespace UnityEngine.Purchasing
 {
     public class Product
     {
-        public readonly string id;
-
-        public Product(string id)
-        {
-            this.id = id;
-        }
     }
 }
