@@ -41,9 +41,9 @@ public class GiftMenuBehaviour : MenuBehaviour
         if ((DateTime.Now - parsedDate).TotalDays > 1)
             return true;
 
-        // Otherwise the gift unlocks when the stored time was before 20:00 and it is now 20:00 or
-        // later; for example, stored 09:00 and now 21:00 gives a gift.
-        if (parsedDate.Hour < HOUR_FOR_GIFT && DateTime.Now.Hour >= HOUR_FOR_GIFT)
+        // Otherwise the gift unlocks when the stored time was before today's 20:00 and it is now
+        // 20:00 or later; for example, stored 09:00 (or yesterday 21:00) and now 21:00 gives a gift.
+        if (parsedDate < DateTime.Today.AddHours(HOUR_FOR_GIFT) && DateTime.Now.Hour >= HOUR_FOR_GIFT)
             return true;
 
         return false;

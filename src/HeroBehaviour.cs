@@ -376,14 +376,14 @@ public class HeroBehaviour : MonoBehaviour
             }
         }
 
-        // Checks half a box further ahead and hides the colliders found there before placing the
-        // boat.
+        // Checks half a box further ahead and hides the colliders found there, but the player's and
+        // enemy ships', before placing the boat.
         newPos.y += (boxSize.y) / 2;
         result = Physics2D.OverlapBoxAll(newPos, boxSize, 0);
 
         for (int i = 0; i < result.Length; i++)
         {
-            if (!result[i].CompareTag("Player") || !result[i].CompareTag("EnemyShip"))
+            if (!result[i].CompareTag("Player") && !result[i].CompareTag("EnemyShip"))
             {
                 result[i].gameObject.SetActive(false);
             }

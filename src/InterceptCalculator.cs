@@ -118,8 +118,8 @@ public class InterceptCalculator
                 }
             } else
             {
-                // t0 is not positive, so use the magnitude of t1
-                return Mathf.Abs(t1);
+                // t0 is not positive, so use t1 if it is positive; both negative: never hit
+                return Mathf.Max(t1, 0f);
             }
         }else if( det < 0f )
         {

@@ -59,8 +59,8 @@ public class RotationInputController : MonoBehaviour
     float GetRotation()
     {
         // Returns 0 while the pointer is over UI, so a touch that starts on a button doesn't
-        // steer.
-        if (InputController.IsPointerOverUIObject(Input.mousePosition))
+        // steer; a release there still ends the touch.
+        if (InputController.IsPointerOverUIObject(Input.mousePosition) && !Input.GetMouseButtonUp(0))
         {
             return 0;
         }

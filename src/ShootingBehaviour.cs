@@ -59,6 +59,9 @@ public class ShootingBehaviour : MonoBehaviour
         // The arrow is released 0.3 realtime seconds after the bow animation starts.
         yield return new WaitForSecondsRealtime(0.3f);
 
+        if (targetTransform == null)
+            yield break;
+
         // The aim point is worked out after the delay, so it uses the target's latest speed.
         Vector3 shootPosition = InterceptCalculator.FirstOrderIntercept(thisTransform.position, Vector3.zero, bulletSpeed * GameController.tileSize, 
                                                                         targetTransform.position, targetSpeedVector);
@@ -110,6 +113,9 @@ public class ShootingBehaviour : MonoBehaviour
 
     void ArcherRotationUpdate()
     {
+        if (targetTransform == null)
+            return;
+
         Vector3 interceptPoint = InterceptCalculator.FirstOrderIntercept(thisTransform.position, Vector3.zero, bulletSpeed * GameController.tileSize,
                                                          targetTransform.position, targetSpeedVector);
 

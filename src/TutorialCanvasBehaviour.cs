@@ -248,10 +248,7 @@ public class TutorialCanvasBehaviour : MonoBehaviour {
         step2.SetActive(stepCount == 2);
 
         //Activate detection step 3
-        if (stepCount == 3) {
-            DoubleTapDetectionHandler(ControlType.TurnLeft);
-            DoubleTapDetectionHandler(ControlType.TurnRight);
-        }
+        step3.SetActive(stepCount == 3);
     }
 
     /// <summary>

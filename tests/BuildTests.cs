@@ -15,6 +15,8 @@ public class BuildTests
         Assert.Equal(10f, InterceptCalculator.FirstOrderInterceptTime(Mathf.Sqrt(2), new Vector3(10, 0, 0), new Vector3(0, 1, 0)), 3);
         // A target crossing faster than the shot has no real root: aim where it is.
         Assert.Equal(0f, InterceptCalculator.FirstOrderInterceptTime(1, new Vector3(10, 0, 0), new Vector3(0, 3, 0)));
+        // One receding faster than the shot has two negative roots: never hit, aim where it is.
+        Assert.Equal(0f, InterceptCalculator.FirstOrderInterceptTime(1, new Vector3(10, 0, 0), new Vector3(2, 0, 0)));
         // Equal speeds toward the shooter meet halfway; away, never.
         Assert.Equal(5f, InterceptCalculator.FirstOrderInterceptTime(1, new Vector3(10, 0, 0), new Vector3(-1, 0, 0)), 3);
         Assert.Equal(0f, InterceptCalculator.FirstOrderInterceptTime(1, new Vector3(10, 0, 0), new Vector3(1, 0, 0)));

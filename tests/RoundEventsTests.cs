@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using TMPro;
 using UnityEngine;
@@ -95,6 +96,11 @@ public class RoundEventsTests
         GameRun.Place("boat", arrow.position.x, arrow.position.y - 0.3f);
         Assert.Contains("Sound: BoatCrash", GameRun.Run("frames 1"));
         Assert.False(arrow.gameObject.activeSelf);
+
+        // With its target unset, the archer stops aiming and nothing throws.
+        typeof(ShootingBehaviour).GetField("targetTransform", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(GameRun.Get<ShootingBehaviour>("enemyShip"), null);
+        Assert.DoesNotContain("Exception", GameRun.Run("frames 60"));
     }
 
     [Fact]

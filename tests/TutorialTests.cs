@@ -29,8 +29,13 @@ public class TutorialTests
         Assert.NotNull(Find("step2"));
         Assert.True(GameRun.heading > 1);
 
-        // Step 3 follows by itself: 1.5 s of boost, then time freezes on the first tip.
+        // Step 3 waits for both sides tapped together: 1.5 s of boost, then time freezes on the first tip.
         GameRun.Run("click step2Btn", "frames 15");
+        Assert.NotNull(Find("step3"));
+        GameRun.Run("frames 60");
+        Assert.NotNull(Find("step3"));
+        GameRun.Run("click step3LeftBtn", "click step3RightBtn", "frames 1");
+        Assert.Null(Find("step3"));
         float y = GameRun.boat.position.y;
         GameRun.Run("frames 60");
         Assert.True(GameRun.boat.position.y - y > MainScene.TILE * 1.5f);
