@@ -101,7 +101,7 @@ public class HeroBehaviour : MonoBehaviour
         transform = base.transform;
         startPosition = transform.position;
         boatColliderSize = mainCollider.bounds.size;
-        subscriptionList.Add(EventAggregator.ControlInput.Subscribe(HandleTutorialControlInput));
+        subscriptionList.Add(EventAggregator.ControlInput.Subscribe(HandleControlInput));
         subscriptionList.Add(EventAggregator.PlayerThirstChanged.Subscribe(HandleThirstChange));
         subscriptionList.Add(EventAggregator.PlayerReviveRequested.Subscribe(HandleReviveRequest));
         subscriptionList.Add(EventAggregator.SteeringWheelRotationUpdated.Subscribe(HandleSteeringWheelUpdate));
@@ -206,7 +206,7 @@ public class HeroBehaviour : MonoBehaviour
 
     #region Event handling
 
-    void HandleTutorialControlInput(ControlType controlType)
+    void HandleControlInput(ControlType controlType)
     {
         switch(controlType)
         {

@@ -46,10 +46,10 @@ public class InputController : MonoBehaviour
 
     private void Update()
     {
-        MobileInputUpdate_Var4();
+        MobileInputUpdate();
     }
 
-    void EditorInputUpdate_Var1()
+    void EditorInputUpdate()
     {
         if (Input.GetKey(KeyCode.A) && Input.GetKey(KeyCode.D))
         {
@@ -73,7 +73,7 @@ public class InputController : MonoBehaviour
 
     }
 
-    void MobileInputUpdate_Var4()
+    void MobileInputUpdate()
     {
         if(Input.touchCount > 0)
         {

@@ -61,7 +61,7 @@ public class TutorialCanvasBehaviour : MonoBehaviour {
         step1Btn.onClick.AddListener(Step1BtnPressed);
         step2Btn.onClick.AddListener(Step2BtnPressed);
         step3LeftBtn.onClick.AddListener(Step3LeftBtnPressed);
-        step3RightBtn.onClick.AddListener(Step4RightBtnPressed);
+        step3RightBtn.onClick.AddListener(Step3RightBtnPressed);
         step4Btn.onClick.AddListener(Step4BtnPressed);
     }
 
@@ -102,7 +102,7 @@ public class TutorialCanvasBehaviour : MonoBehaviour {
         DoubleTapDetectionHandler(ControlType.TurnLeft);
     }
 
-    public void Step4RightBtnPressed() {
+    public void Step3RightBtnPressed() {
         DoubleTapDetectionHandler(ControlType.TurnRight);
     }
 

@@ -90,12 +90,12 @@ public class TutorialTests
 
         tutorial.Step3LeftBtnPressed();
         GameRun.Run("frames 10");
-        tutorial.Step4RightBtnPressed();
+        tutorial.Step3RightBtnPressed();
         GameRun.Run("frames 10");
         Assert.Equal(0, finished);
 
         tutorial.Step3LeftBtnPressed();
-        tutorial.Step4RightBtnPressed();
+        tutorial.Step3RightBtnPressed();
         GameRun.Run("frames 10");
         subscription.Unsubscribe();
         Assert.Equal(1, finished);
