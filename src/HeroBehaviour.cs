@@ -378,7 +378,7 @@ public class HeroBehaviour : MonoBehaviour
 
         // Checks half a box further ahead and hides the colliders found there, but the player's and
         // enemy ships', before placing the boat.
-        newPos.y += (boxSize.y) / 2;
+        newPos.y += boxSize.y / 2;
         result = Physics2D.OverlapBoxAll(newPos, boxSize, 0);
 
         for (int i = 0; i < result.Length; i++)
@@ -389,7 +389,7 @@ public class HeroBehaviour : MonoBehaviour
             }
         }
 
-        newPos.y -= (boxSize.y) / 2;
+        newPos.y -= boxSize.y / 2;
 
         currentSpeedCoeff = 1f;
         transform.position = newPos;

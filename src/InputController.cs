@@ -165,10 +165,10 @@ public class InputController : MonoBehaviour
     /// </summary>
     public static bool IsPointerOverUIObject(Vector2 positionOfTouch)
     {
-        PointerEventData eventDataCurrentPosition = new PointerEventData(UnityEngine.EventSystems.EventSystem.current);
-        eventDataCurrentPosition.position = new Vector2(positionOfTouch.x, positionOfTouch.y);
+        PointerEventData eventDataCurrentPosition = new PointerEventData(EventSystem.current);
+        eventDataCurrentPosition.position = positionOfTouch;
         List<RaycastResult> results = new List<RaycastResult>();
-        UnityEngine.EventSystems.EventSystem.current.RaycastAll(eventDataCurrentPosition, results);
+        EventSystem.current.RaycastAll(eventDataCurrentPosition, results);
         return results.Count > 0;
     }
 }
